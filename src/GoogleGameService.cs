@@ -52,14 +52,14 @@ public class GoogleGameService : IGameService {
 	{
 		pluginObject.Call("incrementAchievement", id, numSteps);
 		// The cache follows the sent steps, clamped to 0..total. For example, 8 of 10 plus 5
-		// stores 10. A first increment stores numSteps unclamped.
+		// stores 10.
 		if (progressMap.ContainsKey(id))
 		{
 			progressMap[id] = Mathf.Clamp(progressMap[id]+numSteps, 0, total);
 		}
 		else 
 		{
-			progressMap.Add(id, numSteps);
+			progressMap.Add(id, Mathf.Clamp(numSteps, 0, total));
 		}
 	}
 	

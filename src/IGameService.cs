@@ -39,8 +39,10 @@ public abstract class IGameService {
 	
 	public void IncrementAchievement(string name, int numSteps)
 	{
-		// The name must have been registered as incremental, or the TotalSteps lookup throws.
+		// The name must have been registered as incremental, or the TotalSteps lookup throws. The
+		// local Progress_ count that HasUnlockedAchievement reads follows the sent steps.
 		IncrementAchievementImpl(AchievementMap[name], numSteps, TotalSteps[name]);	
+		ProgressHelper(name, numSteps, TotalSteps[name]);
 	}
 	
 	// Returns percentage complete

@@ -50,8 +50,12 @@ public class MapHotspotButton : MonoBehaviour
 	{
 		spriteObj = OT.ObjectByName(name);
 
-		// Every hotspot starts unlocked with the travel handler bound. Subclasses adjust LevelName
-		// after this call.
-		DisableLock();
+		// A hotspot with IAPLock shows its lock until the full game is bought; every other one
+		// starts with the travel handler bound. Subclasses adjust LevelName after this call.
+		if (IAPLock && !PurchaseManager.HasBoughtProduct( InAppPurchaseId.UnlockFullGame )) {
+			EnableLock();
+		} else {
+			DisableLock();
+		}
 	}
 }

@@ -86,8 +86,8 @@ public static class SaveSystem
 		// to fire.
 		switch (ClueId) {
 			case "Bill of Dagger": GameCenter.UnlockAchievement("Clue_BillOfDagger"); break;
-			case "Bill of Medicene": GameCenter.UnlockAchievement("Clue_BillOfMedicene"); break;
-			case "Burned Shoes": GameCenter.UnlockAchievement("Clue_BurnedShoes"); break;
+			case "Bill of Medicine": GameCenter.UnlockAchievement("Clue_BillOfMedicene"); break;
+			case "Burned shoes": GameCenter.UnlockAchievement("Clue_BurnedShoes"); break;
 			case "Diary of Michael": GameCenter.UnlockAchievement("Clue_DiaryOfmichael"); break;
 			case "Diary of Walter": GameCenter.UnlockAchievement("Clue_DiaryOfWalter"); break;
 			case "Phial of Medicine": GameCenter.UnlockAchievement("Clue_PhialOfMedicine"); break;

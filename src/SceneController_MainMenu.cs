@@ -134,8 +134,20 @@ public class SceneController_MainMenu : MonoBehaviour
 		}
 	}
 
+	// The Play console's achievement ids are not in the scripts: each name is registered with a
+	// placeholder id.
+	protected static readonly string[] Achievements = { "Clue_BillOfDagger", "Clue_BillOfMedicene",
+		"Clue_BurnedShoes", "Clue_DiaryOfmichael", "Clue_DiaryOfWalter", "Clue_PhialOfMedicine",
+		"Clue_Teacups", "CluedUp", "OldMaster", "JailBird" };
+
 	void Start ()
 	{
+		// GameCenter's Awake has made a new service for this run of the menu.
+		foreach (string achievement in Achievements) {
+			GameCenter.RegisterAchievement( achievement, "placeholder." + achievement );
+		}
+		GameCenter.Initialise();
+		PurchaseManager.Initialise();
 
 		// A visit to Errol's home is the test for saved progress. With it, New Game asks first and
 		// Load Game is live. Without it, Load Game is dimmed and gets no handler.
