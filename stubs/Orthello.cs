@@ -27,15 +27,12 @@ public static class OT
 	/// </summary>
 	public static GameObject CreateObject( string objectPrototype )
 	{
-		GameObject obj = new GameObject( objectPrototype );
-		obj.AddComponent( typeof(OTSprite) );
+		GameObject obj = Player.NewSprite( objectPrototype ).gameObject;
 		Prefab prefab;
 		if (Player.Prefabs.TryGetValue( objectPrototype, out prefab )) {
 			obj.tag = prefab.Tag;
 			foreach (string child in prefab.Children) {
-				GameObject childObj = new GameObject( child );
-				childObj.AddComponent( typeof(OTSprite) );
-				obj.transform.children.Add( childObj.transform );
+				obj.transform.children.Add( Player.NewSprite( child ).transform );
 			}
 		}
 		Console.WriteLine( "Created " + objectPrototype );

@@ -132,7 +132,7 @@ namespace UnityEngine
 			foreach (GameObject obj in Objects.ToArray()) {
 				foreach (Component component in obj.components.ToArray()) {
 					MonoBehaviour behaviour = component as MonoBehaviour;
-					if (behaviour && obj && obj.activeSelf) {
+					if (behaviour && obj.activeSelf) {
 						Start( behaviour );
 						Send( behaviour, "Update" );
 					}
@@ -247,10 +247,15 @@ namespace UnityEngine
 		internal static OTSprite Sprite( string name )
 		{
 			OTSprite sprite = OT.ObjectByName( name ) as OTSprite;
-			if (!sprite) {
-				sprite = (OTSprite)new GameObject( name ).AddComponent( typeof(OTSprite) );
-			}
-			return sprite;
+			return sprite ? sprite : NewSprite( name );
+		}
+
+		/// <summary>
+		/// A new object of that name in the running level, carrying a plain sprite.
+		/// </summary>
+		internal static OTSprite NewSprite( string name )
+		{
+			return (OTSprite)new GameObject( name ).AddComponent( typeof(OTSprite) );
 		}
 
 		/// <summary>
