@@ -125,7 +125,9 @@ public class GoogleGameService : IGameService {
 						// incremental
 						progressMap.Add(achievement.Call<string>("getAchievementId"), achievement.Call<int>("getCurrentSteps"));
 					}
+					achievement.Dispose();
 				}
+				buffer.Dispose();
 			}
 		}
 	}

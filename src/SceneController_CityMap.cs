@@ -16,8 +16,8 @@ public class SceneController_CityMap : MonoBehaviour
 
 		// Walter's office stays off the map until it has been visited once.
 		if (!SaveSystem.HasVisitedRoom( "WaltersOffice" )) {
-			Destroy( WaltersOfficeButton );
-			Destroy( WaltersOfficeHotspot );
+			Destroy( WaltersOfficeButton.gameObject );
+			Destroy( WaltersOfficeHotspot.gameObject );
 		}
 	}
 	

@@ -5,7 +5,7 @@ using System;
 
 namespace UnityEngine
 {
-	public class AndroidJavaObject
+	public class AndroidJavaObject : IDisposable
 	{
 		protected Type type;
 		protected object instance;
@@ -33,6 +33,15 @@ namespace UnityEngine
 		public T GetStatic<T>( string fieldName )
 		{
 			return Wrap<T>( type.GetField( fieldName ).GetValue( null ) );
+		}
+
+		/// <summary>
+		/// Lets go of the Java object; a later call on this wrapper fails.
+		/// </summary>
+		public void Dispose()
+		{
+			instance = null;
+			type = null;
 		}
 
 		private static T Wrap<T>( object value )

@@ -114,8 +114,8 @@ public class RoomTests : GameTest
 	public void CityMapHidesWaltersOfficeUntilVisitedAndBackStoresIt()
 	{
 		Player.Load( "CityMap" );
-		Assert.Null( OT.ObjectByName( "WaltersOfficeButton" ) );
-		Assert.Null( OT.ObjectByName( "WaltersOfficeHotspot" ) );
+		// The whole objects go, not just their sprites.
+		Assert.DoesNotContain( Player.Objects, delegate( GameObject obj ) { return obj.name.StartsWith( "WaltersOffice" ); } );
 		Player.Back();
 		Assert.Equal( "MainMenu", Level );
 		Assert.Equal( "CityMap", PlayerPrefs.GetString( "LastLevel" ) );
