@@ -18,9 +18,8 @@ public class GoogleGameService : IGameService {
 		
         // then get the activity object
 		pluginObject = jc.GetStatic<AndroidJavaObject>("currentActivity");
-		bool isServiceAvailable = pluginObject.Call<bool>("isServiceAvailable");
 		// Automatic sign-in at start is tried only when the service reports itself available.
-		if (isServiceAvailable)
+		if (pluginObject.Call<bool>("isServiceAvailable"))
 		{
 			pluginObject.Call("signIn", false);
 		}
@@ -120,8 +119,7 @@ public class GoogleGameService : IGameService {
 				int size = buffer.Call<int>("getCount");
 				for (int i=0; i<size; ++i) {
 					AndroidJavaObject achievement = buffer.Call<AndroidJavaObject>("get", i);
-					int type = achievement.Call<int>("getType");
-					if (type == 1) {
+					if (achievement.Call<int>("getType") == 1) {
 						// incremental
 						progressMap.Add(achievement.Call<string>("getAchievementId"), achievement.Call<int>("getCurrentSteps"));
 					}

@@ -12,8 +12,7 @@ public static class SaveSystem
 	static public bool HasVisitedRoom( string RoomId )
 	{
 		Debug.Log("HasVisitedRoom " + RoomId);
-		int val = PlayerPrefs.GetInt(RoomId + "_Visited", 0);
-		return val == 1;
+		return PlayerPrefs.GetInt(RoomId + "_Visited", 0) == 1;
 	}
 
 	static public void MarkRoomAsVisited( string RoomId )
@@ -28,8 +27,7 @@ public static class SaveSystem
 	static public bool HasTalkedTo( string PersonId )
 	{
 		Debug.Log("HasTalkedTo " + PersonId);
-		int val = PlayerPrefs.GetInt(PersonId + "_TalkedTo", 0);
-		return val == 1;
+		return PlayerPrefs.GetInt(PersonId + "_TalkedTo", 0) == 1;
 	}
 	
 	static public void MarkPersonAsTalkedTo( string PersonId )
@@ -40,8 +38,7 @@ public static class SaveSystem
 
 	static public bool HasFoundClue( string ClueId )
 	{
-		int val = PlayerPrefs.GetInt(ClueId + "_Found", 0);
-		return val == 1;
+		return PlayerPrefs.GetInt(ClueId + "_Found", 0) == 1;
 	}
 
 	/// <summary>
