@@ -82,8 +82,7 @@ public class SceneController_MainMenu : MonoBehaviour
 		if (Input.GetMouseButtonUp (0)) {
 			LoadGameButton.tintColor = DefaultColor;
 			// Falls back to the first room when no level has been stored.
-			string Level = PlayerPrefs.GetString( "LastLevel", "ErrolsHome");
-			Application.LoadLevel( Level );
+			Application.LoadLevel( PlayerPrefs.GetString( "LastLevel", "ErrolsHome") );
 		}
 	}
 	
@@ -176,19 +175,19 @@ public class SceneController_MainMenu : MonoBehaviour
 	{
 		// The input handlers tint a button while the pointer is over it. This resets the tint once
 		// the pointer leaves.
-		if (!OT.Over((OTObject)NewGameButton))
+		if (!OT.Over(NewGameButton))
 		{
 			NewGameButton.tintColor = DefaultColor;
 		}
-		if (!OT.Over((OTObject)LoadGameButton))
+		if (!OT.Over(LoadGameButton))
 		{
 			LoadGameButton.tintColor = DefaultColor;
 		}
-		if (!OT.Over((OTObject)MoreAppsButton))
+		if (!OT.Over(MoreAppsButton))
 		{
 			MoreAppsButton.tintColor = DefaultColor;
 		}
-		if (!OT.Over((OTObject)CreditsButton))
+		if (!OT.Over(CreditsButton))
 		{
 			CreditsButton.tintColor = DefaultColor;
 		}
