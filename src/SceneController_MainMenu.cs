@@ -56,7 +56,7 @@ public class SceneController_MainMenu : MonoBehaviour
 		}
 	}
 	
-	protected void CancelButton( OTObject obj )
+	protected void CancelInput( OTObject obj )
 	{
 		if (Input.GetMouseButtonUp (0)) {
 			OT.DestroyObject( WarningInstance );
@@ -72,7 +72,7 @@ public class SceneController_MainMenu : MonoBehaviour
 			// OK and Cancel on the warning replace their prefab handlers. OK runs the same wipe as
 			// a fresh new game.
 			WarningInstance.transform.FindChild("OKButton").GetComponent<OTObject>().onInput = NewGameInput;
-			WarningInstance.transform.FindChild("CancelButton").GetComponent<OTObject>().onInput = CancelButton;
+			WarningInstance.transform.FindChild("CancelButton").GetComponent<OTObject>().onInput = CancelInput;
 		}
 	}
 	
